@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using UnityEngine;
+
+public class Timer : MonoBehaviour
+{
+
+    private Stopwatch stopwatch;
+    private double seconds;
+    private string time;
+
+    void Start()
+    {
+        stopwatch = new Stopwatch();
+    }
+
+    /// <summary>
+    /// Reset before Start, so each measurement counts from zero.
+    /// </summary>
+    public void startTime()
+    {
+        stopwatch.Reset();
+        stopwatch.Start();
+    }
+
+    /// <summary>
+    /// Elapsed time is rounded to whole seconds. For example, 2.5 s gives 2, because Mathf.Round
+    /// rounds halves to even.
+    /// </summary>
+    public float stopTime()
+    {
+		   
+        stopwatch.Stop();
+        time = stopwatch.Elapsed.ToString();
+        seconds = TimeSpan.Parse(time).TotalSeconds;
+        UnityEngine.Debug.Log("******Time-Elapsed::::" + seconds);
+        return Mathf.Round((float)seconds); ;
+    }
+}
