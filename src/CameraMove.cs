@@ -36,9 +36,6 @@ public class CameraMove: MonoBehaviour
 		{
 			// Modift the current position z displacement
 			posX -= camera_velocity * Time.deltaTime;
-			// Left and right move along the diagonal of the x and z axes at once. At velocity 10
-			// and 60 fps each axis changes by about 0.167 per frame.
-			posZ += camera_velocity * Time.deltaTime;
 
 			// Assign the modified position to the camera
 			transform.position = new Vector3(posX, posY, posZ);
@@ -51,7 +48,6 @@ public class CameraMove: MonoBehaviour
 			posX += camera_velocity * Time.deltaTime; 
 			// Each key is tested on its own, so holding left and right together cancels out and
 			// leaves the position unchanged.
-			posZ -= camera_velocity * Time.deltaTime;
 
 			// Assign the modified position to the camera
 			transform.position = new Vector3(posX, posY, posZ);

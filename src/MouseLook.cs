@@ -683,10 +683,6 @@ public class MouseLook : MonoBehaviour
 		{
 			FIRE_RATE = 0.1f;
 		}
-
-		// This assignment always runs last, so the firing interval is always 0.2 s whatever the
-		// stored rate is.
-		FIRE_RATE = 0.2f;
 	}
 
 	/// <summary>

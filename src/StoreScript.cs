@@ -384,10 +384,10 @@ public class StoreScript : MonoBehaviour
             {
                 btnBuy.SetActive(false);
                 PreferenceManager.setIsGunUnLocked(SelectedGun, true);
+                PreferenceManager.decrementPlayerCoins(STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
                 updateCashCoin();
                 Locks[SelectedGun - 1].SetActive(false);
                 onGunBoughtUIChanges();
-                PreferenceManager.decrementPlayerCoins(STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
                 // Only the last operand is compared to true. The others are bools used directly,
                 // so all three guns must be unlocked.
                 if (PreferenceManager.getIsGunUnLocked(2)&&PreferenceManager.getIsGunUnLocked(3)&&PreferenceManager.getIsGunUnLocked(4)==true)

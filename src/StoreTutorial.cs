@@ -51,14 +51,14 @@ public class StoreTutorial : MonoBehaviour
 			welcomeDialog.SetActive(true);
 		}
 
-		NewStoreScript.OnGunUpgraded += OnGunUpgraded;
-		NewStoreScript.OnShieldUpgraded += OnShieldUpgraded;
+		StoreScript.OnGun1UpgradePressed += OnGunUpgraded;
+		StoreScript.OnAirstrikeUpgraded += OnShieldUpgraded;
 	}
 
 	void OnDisable()
 	{
-		NewStoreScript.OnGunUpgraded -= OnGunUpgraded;
-		NewStoreScript.OnShieldUpgraded -= OnShieldUpgraded;
+		StoreScript.OnGun1UpgradePressed -= OnGunUpgraded;
+		StoreScript.OnAirstrikeUpgraded -= OnShieldUpgraded;
 	}
 
     /// <summary>
