@@ -38,12 +38,24 @@ public class EnemyScript : MonoBehaviour
 		Constants.killBonus += score;
 		switch (type)
 		{
-		case EnemyType.CLASSIC1: Constants.kill_count_classic1++; break;
-		case EnemyType.CLASSIC2: Constants.kill_count_classic2++; break;
-		case EnemyType.PLANE_MG: Constants.kill_count_planeMg++; break;
-		case EnemyType.PLANE_ROCKET: Constants.kill_count_planeRocket++; break;
-		case EnemyType.COPTER: Constants.kill_count_copter++; break;
-		case EnemyType.BOMBER_MIRAGE: Constants.kill_count_bomberMirage++; break;
+		case EnemyType.CLASSIC1:
+			Constants.kill_count_classic1++;
+			break;
+		case EnemyType.CLASSIC2:
+			Constants.kill_count_classic2++;
+			break;
+		case EnemyType.PLANE_MG:
+			Constants.kill_count_planeMg++;
+			break;
+		case EnemyType.PLANE_ROCKET:
+			Constants.kill_count_planeRocket++;
+			break;
+		case EnemyType.COPTER:
+			Constants.kill_count_copter++;
+			break;
+		case EnemyType.BOMBER_MIRAGE:
+			Constants.kill_count_bomberMirage++;
+			break;
 		}
 		gameObject.SetActive(false);
 	}

@@ -17,7 +17,6 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
 }

@@ -153,7 +153,17 @@ public class JobTests
 		Assert.Equal(new[] { "1", "1", "1" }, new[] { "Plane1KillCount", "Plane2KillCount", "Plane3KillCount" }.Select(Text));
 		Assert.True(Active("GoldMedal"));
 
-		Click("LevelCompleteFail", "OnHome");
+		Click("LevelCompleteFail", "onLevelSelection");
+		Assert.True(Active("LevelSelection"));
+		Assert.False(Active("OtherRoot"));
+		Assert.Equal("2", Text("Label2"));
+		Click("LevelSelection", "onLevelButton");
+		Assert.False(Active("LevelSelection"));
+		Assert.False(Active("LevelCompleteFail"));
+		Assert.Equal(200, Get("Player").transform.position.x);
+
+		Get<LevelCompleteFailScript>("LevelCompleteFail").OnHome();
+		Frames(0.1f);
 		Assert.Equal("Menus", Application.loadedLevelName);
 	}
 
