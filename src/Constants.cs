@@ -55,7 +55,6 @@ public class Constants
 		kill_count_planeRocket = 0;
 		kill_count_copter = 0;
 		kill_count_bomberMirage = 0;
-		Bullet_Fired = 0;
 		isGameOver = false;
 	}
 }

@@ -14,6 +14,7 @@ static class Play
 	{
 		PlayerPrefs.DeleteAll();
 		Constants.reset();
+		Constants.Bullet_Fired = 0;
 		Constants.isGotHit = Constants.LevelSwitchFromMenu = Constants.StoreFromMenu = Constants.CashSelected = false;
 		Constants.RATEUS_COUNTER = 0;
 		Time.timeScale = 1;

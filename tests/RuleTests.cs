@@ -180,17 +180,31 @@ public class RuleTests
 	public void AFullGunReloadsBeforeFiringAgain()
 	{
 		Fresh("Scene1");
-		Constants.Bullet_Fired = 30;
-		Frames(0.7f);
+		ClearArea();
+		// Each area starts with the view where the last one left it: on the left enemy, then ahead.
+		Click("LevelCompleteFail", "OnNext");
+		Frames(2);
+		Drag(4, 0);
+		Frames(2);
+		Drag(-4, 0);
+		Frames(2);
+		Click("LevelCompleteFail", "OnNext");
+		ClearArea();
+		Click("LevelCompleteFail", "OnNext");
+		Frames(2);
+		Drag(4, 0);
+		Assert.Equal(30, Constants.Bullet_Fired);
 		Assert.False(Active("bullets0"));
-		Assert.True(Active("reloadText"));
-		Assert.True(Active("Enemy0_0"));
+		bool reloadTextShown = Active("reloadText");
+		Frames(0.25f);
+		Assert.NotEqual(reloadTextShown, Active("reloadText"));
+		Assert.True(Active("Enemy3_1"));
 		Frames(2.1f);
 		Assert.Equal(0, Constants.Bullet_Fired);
 		Assert.False(Active("reloadText"));
 		Assert.True(Active("bullets4"));
 		Frames(1.5f);
-		Assert.False(Active("Enemy0_0"));
+		Assert.False(Active("Enemy3_1"));
 	}
 
 	static float SecondsToNextShot(int rate)
