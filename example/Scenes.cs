@@ -12,6 +12,15 @@ public static class Scenes
 		{ "Locks", 4 }, { "Selected", 4 }, { "DestroySections", 6 }, { "DestroyText", 6 }, { "bullets", 5 }, { "gunSounds", 10 }
 	};
 
+	/// <summary>Parts the scene file holds hidden: the scripts switch them on only when their moment comes.</summary>
+	static readonly HashSet<string> hidden = new HashSet<string>
+	{
+		"upgradeGunDialog", "upgradeGunDetailsDialog", "upgradeGunSuccessDialog", "upgradeShieldDetailDialog",
+		"upgradeShieldArrow", "upgradeShieldSuccessDialog", "tutorialCompleteDialog", "reloadText", "BloodSplat",
+		"Gun1MuzzleLeft", "Gun1MuzzleRight", "Gun2MuzzleLeft", "Gun2MuzzleRight", "Gun3MuzzleLeft", "Gun3MuzzleRight",
+		"Gun4MuzzleLeft", "Gun4MuzzleRight", "Gun5MuzzleLeft", "Gun5MuzzleRight", "MedalsRoot", "DestroyText"
+	};
+
 	static readonly List<GameObject> made = new List<GameObject>();
 
 	/// <summary>The hook the stand-in calls to build a scene.</summary>
@@ -153,12 +162,12 @@ public static class Scenes
 					if (field.GetValue(script) != null || type.Assembly != typeof(GameObject).Assembly || !typeof(UnityEngine.Object).IsAssignableFrom(type))
 						continue;
 					if (!field.FieldType.IsArray)
-						field.SetValue(script, Part(type, field.Name, script.transform));
+						field.SetValue(script, Part(type, field.Name, script.transform, !hidden.Contains(field.Name)));
 					else if (lengths.ContainsKey(field.Name))
 					{
 						Array items = Array.CreateInstance(type, lengths[field.Name]);
 						for (int k = 0; k < items.Length; k++)
-							items.SetValue(Part(type, field.Name + k, script.transform), k);
+							items.SetValue(Part(type, field.Name + k, script.transform, !hidden.Contains(field.Name)), k);
 						field.SetValue(script, items);
 					}
 				}
@@ -166,7 +175,7 @@ public static class Scenes
 		}
 	}
 
-	static UnityEngine.Object Part(Type type, string name, Transform parent)
+	static UnityEngine.Object Part(Type type, string name, Transform parent, bool active)
 	{
 		if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
 		{
@@ -174,7 +183,7 @@ public static class Scenes
 			asset.name = name;
 			return asset;
 		}
-		GameObject go = Make(name, parent);
+		GameObject go = Make(name, parent, active);
 		if (type == typeof(GameObject))
 			return go;
 		if (type == typeof(Transform))

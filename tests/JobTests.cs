@@ -152,6 +152,10 @@ public class JobTests
 		Assert.Equal(20 + int.Parse(Text("CoinsText")), PreferenceManager.getPlayerCoins());
 		Assert.Equal(new[] { "1", "1", "1" }, new[] { "Plane1KillCount", "Plane2KillCount", "Plane3KillCount" }.Select(Text));
 		Assert.True(Active("GoldMedal"));
+		Assert.True(Active("DestroyText0"));
+		Assert.False(Active("DestroyText5"));
+		Frames(2.5f);
+		Assert.True(Active("DestroyText5"));
 
 		Click("LevelCompleteFail", "onLevelSelection");
 		Assert.True(Active("LevelSelection"));
@@ -245,7 +249,9 @@ public class JobTests
 	{
 		Fresh("Menus");
 		Click("MainMenu", "OnStoreButtonPressed");
-		Assert.True(Active("welcomeDialog"));
+		string[] dialogs = { "welcomeDialog", "upgradeGunDialog", "upgradeGunDetailsDialog", "upgradeGunSuccessDialog",
+			"upgradeShieldDetailDialog", "upgradeShieldSuccessDialog", "tutorialCompleteDialog" };
+		Assert.Equal(new[] { "welcomeDialog" }, dialogs.Where(Active));
 		Assert.False(Get("btnBack").collider.enabled);
 		Click("StoreTutorial", "OnWelcomeContinuePressed");
 		Assert.True(Get("btnUpgradeGun").collider.enabled);

@@ -97,6 +97,7 @@ public class RuleTests
 		Frames(1.5f);
 		Get<PlayerScript>("Player").setDamage(200);
 		Assert.True(Active("FailText"));
+		Assert.False(Active("MedalsRoot"));
 		Assert.True(Active("btnRetry"));
 		Assert.False(Active("btnContinue"));
 		Assert.Equal("10", Text("CashText"));
@@ -195,9 +196,8 @@ public class RuleTests
 		Drag(4, 0);
 		Assert.Equal(30, Constants.Bullet_Fired);
 		Assert.False(Active("bullets0"));
-		bool reloadTextShown = Active("reloadText");
 		Frames(0.25f);
-		Assert.NotEqual(reloadTextShown, Active("reloadText"));
+		Assert.True(Active("reloadText"));
 		Assert.True(Active("Enemy3_1"));
 		Frames(2.1f);
 		Assert.Equal(0, Constants.Bullet_Fired);
