@@ -56,16 +56,16 @@ public static class Program
 				break;
 			}
 			Input.Hold(key, true);
-			Frames(Seconds(words[2]));
+			Frames(Number(words[2]));
 			Input.Hold(key, false);
 			break;
 		case "drag":
 			GameObject drag = Find("drag");
 			if (drag != null)
-				drag.GetComponent<DragRecognizer>().Feed(new Vector2(Seconds(words[1]), Seconds(words[2])));
+				drag.GetComponent<DragRecognizer>().Feed(new Vector2(Number(words[1]), Number(words[2])));
 			break;
 		case "wait":
-			Frames(Seconds(words[1]));
+			Frames(Number(words[1]));
 			break;
 		case "show":
 			GameObject go = Find(words[1]);
@@ -78,7 +78,7 @@ public static class Program
 		}
 	}
 
-	static float Seconds(string word)
+	static float Number(string word)
 	{
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}

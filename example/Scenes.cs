@@ -161,13 +161,14 @@ public static class Scenes
 					Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
 					if (field.GetValue(script) != null || type.Assembly != typeof(GameObject).Assembly || !typeof(UnityEngine.Object).IsAssignableFrom(type))
 						continue;
+					bool active = !hidden.Contains(field.Name);
 					if (!field.FieldType.IsArray)
-						field.SetValue(script, Part(type, field.Name, script.transform, !hidden.Contains(field.Name)));
+						field.SetValue(script, Part(type, field.Name, script.transform, active));
 					else if (lengths.ContainsKey(field.Name))
 					{
 						Array items = Array.CreateInstance(type, lengths[field.Name]);
 						for (int k = 0; k < items.Length; k++)
-							items.SetValue(Part(type, field.Name + k, script.transform, !hidden.Contains(field.Name)), k);
+							items.SetValue(Part(type, field.Name + k, script.transform, active), k);
 						field.SetValue(script, items);
 					}
 				}
