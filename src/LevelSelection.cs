@@ -19,7 +19,7 @@ public class LevelSelection : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each page holds 12 level buttons. The slot index is currentLevel % 12 - 1. For example,
+	/// Each page holds 12 level buttons. The slot index is (currentLevel - 1) % 12. For example,
 	/// level 14 gives slot 1: slot 0 is shown completed, slot 1 is playable, and the rest are
 	/// locked.
 	/// </summary>
@@ -37,7 +37,7 @@ public class LevelSelection : MonoBehaviour
 
 		for (int i=0;i< 12;i++)
 		{
-			if(i < currentLevel%12-1)
+			if(i < (currentLevel-1)%12)
 			{
 				levels[i].collider.enabled =false;
 
@@ -51,7 +51,7 @@ public class LevelSelection : MonoBehaviour
 				
 			}
 
-			else if(i == currentLevel%12-1)
+			else if(i == (currentLevel-1)%12)
 			{
 				levels[i].collider.enabled =true;
 
@@ -61,7 +61,7 @@ public class LevelSelection : MonoBehaviour
 				LeanTween.scale(levels[i].gameObject,new Vector3(1.2f,1.2f,1.0f),0.3f).setLoopPingPong();
 				
 			}
-			else if(i > currentLevel%12-1)
+			else if(i > (currentLevel-1)%12)
 			{
 				levels[i].collider.enabled =false;
 
@@ -77,8 +77,8 @@ public class LevelSelection : MonoBehaviour
 
 
 		
-		// Multiples of 12 give slot -1, so the loop locks every button. This block opens the last
-		// slot for them instead.
+		// Multiples of 12 give slot 11, which the loop has already opened; this block opens it again
+		// and logs the level.
 		if(currentLevel%12 == 0)
 		{
 			levels[11].collider.enabled =true;

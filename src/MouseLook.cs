@@ -576,18 +576,14 @@ public class MouseLook : MonoBehaviour
 
 	void Update()
 	{
-		// Pause and disabled movement stop the auto-fire only while the fire button is held. When
-		// it is not held, the scan below still runs.
-		if (isPressed)
+		// Pause and disabled movement stop the auto-fire, whether the fire button is held or not.
+		if (Methods.isPaused())
 		{
-			if (Methods.isPaused())
-			{
-				return;
-			}
-			if (isMovementDisabled)
-			{
-				return;
-			}
+			return;
+		}
+		if (isMovementDisabled)
+		{
+			return;
 		}
 
 		// canFire is cleared by OnTap and set again by enableFire after FIRE_RATE, so at most one
@@ -811,9 +807,7 @@ public class MouseLook : MonoBehaviour
 				{
 					e.setDamage(mBulletDamage);
 				}
-				// hit is never assigned in the code shown, so the splat is placed at hit's default
-				// point rather than at the enemy.
-				animateBloodSplat(hit.point);
+				animateBloodSplat(enemyPlane.transform.position);
 				Debug.Log("CentreHit");
 				HitYes = true;
 			}

@@ -419,7 +419,7 @@ public class StoreScript : MonoBehaviour
             }
         }
         SelectedGun = -1;
-        if (CurrentScreen < 4)
+        if (CurrentScreen < 3)
             CurrentScreen++;
 		
 
@@ -466,7 +466,7 @@ public class StoreScript : MonoBehaviour
     public void OnPrevious()
     {
         SelectedGun = -1;
-        if (CurrentScreen > 0)
+        if (CurrentScreen > 1)
             CurrentScreen--;
 		
 		Debug.Log("StoreFromMenu:"+Constants.StoreFromMenu);

@@ -35,14 +35,15 @@ public class StoreTutorial : MonoBehaviour
     }
 
 	/// <summary>
-	/// Handlers are subscribed even when the object was just deactivated. OnDisable removes them,
-	/// so they never accumulate.
+	/// Handlers are subscribed only while the tutorial runs. OnDisable removes them, so they never
+	/// accumulate.
 	/// </summary>
 	void OnEnable()
 	{
 		if (PreferenceManager.getStoreTutorialShown() == true)
 		{
 			gameObject.SetActive(false);
+			return;
 		}
 		else
 		{

@@ -95,6 +95,10 @@ public class JobTests
 	public void AutoFireShootsTheEnemyInTheAimingBox_AndTheFireButtonShowsPressAndRelease()
 	{
 		Fresh("Scene1");
+		Get<MouseLook>("Camera").isMovementDisabled = true;
+		Frames(1.5f);
+		Assert.True(Active("Enemy0_0"));
+		Get<MouseLook>("Camera").isMovementDisabled = false;
 		Frames(0.7f);
 		Assert.True(Active("Gun1MuzzleRight"));
 		Frames(0.8f);

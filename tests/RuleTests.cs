@@ -28,7 +28,7 @@ public class RuleTests
 	{
 		Assert.Equal(new[] { "0+", "5", "5" }, Slots(1).Take(3));
 		Assert.Equal(new[] { "2", "0+", "5" }, Slots(14).Take(3));
-		Assert.Equal(Enumerable.Repeat("5", 11).Append("0+"), Slots(12));
+		Assert.Equal(Enumerable.Repeat("2", 11).Append("0+"), Slots(12));
 		Assert.Equal("12", Text("Label12"));
 	}
 
