@@ -78,7 +78,7 @@ public class StoreScript : MonoBehaviour
     /// Counts OnNext presses while the tutorial runs, so OnNextPressed fires only on the second
     /// press.
     /// </summary>
-    int c;
+    int nextPressCount;
 
     public const bool CASH = false;
     public const bool COIN = true;
@@ -185,7 +185,7 @@ public class StoreScript : MonoBehaviour
                  GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":Upgrade:AirGunStrike");
                  PreferenceManager.upgradeAirStrikeLevel(1);
                  PreferenceManager.decrementPlayerCoins(reqValue);
-				 setPriceAndImage(true, getAirstrikeCost());
+				 setPriceAndImage(COIN, getAirstrikeCost());
                  updateCashCoin();
                 setCurrentAndNext(PreferenceManager.getAirStrikeLevel(), 1);
                  if (!PreferenceManager.getStoreTutorialShown())
@@ -212,7 +212,7 @@ public class StoreScript : MonoBehaviour
                  GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":Upgrade:Invulnerability");
                  PreferenceManager.upgradeInvisiabilityLevel(1);
                  PreferenceManager.decrementPlayerCoins(reqValue);
-                 setPriceAndImage(true, getInvulCost());
+                 setPriceAndImage(COIN, getInvulCost());
                  updateCashCoin();
                  setCurrentAndNext(PreferenceManager.getInvisiabilityLevel(), 1);
             }
@@ -229,7 +229,7 @@ public class StoreScript : MonoBehaviour
                  GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":Upgrade:MinesLevel");
                  PreferenceManager.upgradeMinesLevel(1);
                  PreferenceManager.decrementPlayerCoins(reqValue);
-				 setPriceAndImage(true, getMineCost());
+				 setPriceAndImage(COIN, getMineCost());
                    updateCashCoin();
                    setCurrentAndNext(PreferenceManager.getMinesLevel(), 1);
             }
@@ -247,7 +247,7 @@ public class StoreScript : MonoBehaviour
                 GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":Upgrade:Health");
                 PreferenceManager.UpdatePlayerHealth(10);
                 PreferenceManager.decrementPlayerCash(reqValue);
-                setPriceAndImage(false, getHealthCost());
+                setPriceAndImage(CASH, getHealthCost());
                 updateCashCoin();
                 setCurrentAndNext(PreferenceManager.getPlayeHealth(), 10);
             }
@@ -265,7 +265,7 @@ public class StoreScript : MonoBehaviour
                 GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":Upgrade:Power");
                 PreferenceManager.UpdatePlayerPower(20);
                 PreferenceManager.decrementPlayerCoins(reqValue);
-                setPriceAndImage(true, getPowerCost());
+                setPriceAndImage(COIN, getPowerCost());
                 updateCashCoin();
                 setCurrentAndNext(PreferenceManager.getPlayePower(), 20);
             }
@@ -293,7 +293,7 @@ public class StoreScript : MonoBehaviour
                     GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":UpgradeGun1");
                     setCurrentAndNext(PreferenceManager.getAirGunRate1(), 1);
                     updateCashCoin();
-                    setPriceAndImage(false, getGunUpgradePrice(SelectedGun));
+                    setPriceAndImage(CASH, getGunUpgradePrice(SelectedGun));
                     if (PreferenceManager.getStoreTutorialShown() == false)
                     {
                         if (OnGun1UpgradePressed != null)
@@ -319,7 +319,7 @@ public class StoreScript : MonoBehaviour
                          GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":UpgradeGun2");
                         setCurrentAndNext(PreferenceManager.getAirGunRate2(), 1);
 						updateCashCoin();
-                        setPriceAndImage(false, getGunUpgradePrice(SelectedGun));
+                        setPriceAndImage(CASH, getGunUpgradePrice(SelectedGun));
 					}
                     else {
                         Constants.CashSelected = true;
@@ -340,7 +340,7 @@ public class StoreScript : MonoBehaviour
                          GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":UpgradeGun3");
                         setCurrentAndNext(PreferenceManager.getAirGunRate3(), 1);
 						updateCashCoin();
-                        setPriceAndImage(false, getGunUpgradePrice(SelectedGun));
+                        setPriceAndImage(CASH, getGunUpgradePrice(SelectedGun));
 					}
                     else {
                         Constants.CashSelected = true;
@@ -361,7 +361,7 @@ public class StoreScript : MonoBehaviour
                          GA.API.Design.NewEvent("Level" + PreferenceManager.getLevelNumber() + ":UpgradeGun4");
                         setCurrentAndNext(PreferenceManager.getAirGunRate4(), 1);
 						updateCashCoin();
-                        setPriceAndImage(false, getGunUpgradePrice(SelectedGun));
+                        setPriceAndImage(CASH, getGunUpgradePrice(SelectedGun));
 					}
                     else
                     {
@@ -411,8 +411,8 @@ public class StoreScript : MonoBehaviour
     {
         if (!PreferenceManager.getStoreTutorialShown())
         {
-            c++;
-            if (c == 2)
+            nextPressCount++;
+            if (nextPressCount == 2)
             {
                 if (OnNextPressed != null)
                     OnNextPressed();
@@ -528,7 +528,7 @@ public class StoreScript : MonoBehaviour
         btnBuy.SetActive(false);
 		
 
-		setPriceAndImage(false, getGunUpgradePrice(1));
+		setPriceAndImage(CASH, getGunUpgradePrice(1));
         setCurrentAndNext(PreferenceManager.getAirGunRate1(), 1);
 		UpdateBtn.gameObject.SetActive(true);
 		btnBuy.SetActive(false);
@@ -544,7 +544,7 @@ public class StoreScript : MonoBehaviour
 			btnBuy.SetActive(true);
            setTitleAndDetail("Vicker M2","Buy to Use");
 			UpdateBtn.gameObject.SetActive(false);
-			setPriceAndImage(true, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
+			setPriceAndImage(COIN, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
 			Current.text = Next.text = "-";
 		}
 		else
@@ -554,7 +554,7 @@ public class StoreScript : MonoBehaviour
 			UpdateBtn.gameObject.SetActive(true);
 			btnBuy.SetActive(false);
             setTitleAndDetail("Vicker M2","Upgrade Attack and Fire rate");
-			setPriceAndImage(false, getGunUpgradePrice(2));
+			setPriceAndImage(CASH, getGunUpgradePrice(2));
 			Debug.Log("Gun Selected :  " + PreferenceManager.getSelectedGun());
 		}
     }
@@ -571,7 +571,7 @@ public class StoreScript : MonoBehaviour
            setTitleAndDetail("Twin FallOut Machine","Buy to Use");
             UpdateBtn.gameObject.SetActive(false);
             
-            setPriceAndImage(true, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
+            setPriceAndImage(COIN, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
             Current.text = Next.text = "-";
         }
         else
@@ -581,7 +581,7 @@ public class StoreScript : MonoBehaviour
             UpdateBtn.gameObject.SetActive(true);
             btnBuy.SetActive(false);
             setTitleAndDetail("Twin FallOut Machine","Upgrade Attack and Fire rate");
-            setPriceAndImage(false, getGunUpgradePrice(3));
+            setPriceAndImage(CASH, getGunUpgradePrice(3));
 
         }
            
@@ -598,7 +598,7 @@ public class StoreScript : MonoBehaviour
             setTitleAndDetail("Double Barrel Ultimate","Buy to Use");
             UpdateBtn.gameObject.SetActive(false);
            
-            setPriceAndImage(true, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
+            setPriceAndImage(COIN, STATCONSTANTS.gunCoinPrice[SelectedGun - 1]);
             Current.text = Next.text = "-";
         }
 
@@ -609,7 +609,7 @@ public class StoreScript : MonoBehaviour
             setTitleAndDetail("Double Barrel Ultimate","Upgrade Attack and Fire rate");
             UpdateBtn.gameObject.SetActive(true);
             btnBuy.SetActive(false);
-            setPriceAndImage(false, getGunUpgradePrice(4));
+            setPriceAndImage(CASH, getGunUpgradePrice(4));
 
         }
 
@@ -620,7 +620,7 @@ public class StoreScript : MonoBehaviour
     {
 
 
-        setPriceAndImage(true, getAirstrikeCost());
+        setPriceAndImage(COIN, getAirstrikeCost());
         setTitleAndDetail("AIRSTRIKE",string.Empty);
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
@@ -635,7 +635,7 @@ public class StoreScript : MonoBehaviour
 
     public void OnInvulnerability()
     {
-        setPriceAndImage(true, getInvulCost());
+        setPriceAndImage(COIN, getInvulCost());
         setTitleAndDetail("INVULNERABILITY","Enemy hit has no\neffect");
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
@@ -644,7 +644,7 @@ public class StoreScript : MonoBehaviour
     }
     public void OnMineBomb()
     {
-        setPriceAndImage(true, getMineCost());
+        setPriceAndImage(COIN, getMineCost());
          setTitleAndDetail("MINES",string.Empty);
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
@@ -654,7 +654,7 @@ public class StoreScript : MonoBehaviour
     public void OnHealth()
     {
 
-        setPriceAndImage(false, getHealthCost());
+        setPriceAndImage(CASH, getHealthCost());
         setTitleAndDetail("Player Health", "Increase in-game player\nhealth");
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
@@ -663,7 +663,7 @@ public class StoreScript : MonoBehaviour
     }
     public void OnPower()
     {
-        setPriceAndImage(true, getPowerCost());
+        setPriceAndImage(COIN, getPowerCost());
         setTitleAndDetail("Power Capacity", "Increase in-game power\ncapacity");
         UpdateBtn.gameObject.SetActive(true);
         btnBuy.SetActive(false);
@@ -681,8 +681,7 @@ public class StoreScript : MonoBehaviour
 
     }
     /// <summary>
-    /// coinItem true shows the coin icon and false the cash icon. Callers pass the COIN/CASH
-    /// meaning as a literal.
+    /// coinItem COIN shows the coin icon and CASH the cash icon.
     /// </summary>
     public void setPriceAndImage(bool coinItem, int price)
     {
@@ -798,13 +797,11 @@ public class StoreScript : MonoBehaviour
     }
     public void checkGunSelected()
     {
-        bool check = false;
         for (int i = 0; i < 4; i++)
         {
             if (PreferenceManager.getSelectedGun() == (i + 1))
             {
                 Selected[i].SetActive(true);
-                check = true;
             }
             else
             {
