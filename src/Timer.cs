@@ -1,4 +1,3 @@
-using System;
 using System.Diagnostics;
 using UnityEngine;
 
@@ -7,7 +6,6 @@ public class Timer : MonoBehaviour
 
     private Stopwatch stopwatch;
     private double seconds;
-    private string time;
 
     void Start()
     {
@@ -31,9 +29,8 @@ public class Timer : MonoBehaviour
     {
 		   
         stopwatch.Stop();
-        time = stopwatch.Elapsed.ToString();
-        seconds = TimeSpan.Parse(time).TotalSeconds;
+        seconds = stopwatch.Elapsed.TotalSeconds;
         UnityEngine.Debug.Log("******Time-Elapsed::::" + seconds);
-        return Mathf.Round((float)seconds); ;
+        return Mathf.Round((float)seconds);
     }
 }
