@@ -125,9 +125,9 @@ public class LevelCompleteFailScript : MonoBehaviour
     {
 
 		// With zero enemies both limits are 0, and only a time of 0 or less earns gold.
-		float tempTime = ((float)Constants.totalEnemies)*Constants.TIME_PER_KILL;
-        float goldTime = Mathf.Ceil(tempTime * 0.5f);
-        float silverTime = Mathf.Ceil(tempTime * 0.8f);
+		float killTime = Constants.totalEnemies*Constants.TIME_PER_KILL;
+        float goldTime = Mathf.Ceil(killTime * 0.5f);
+        float silverTime = Mathf.Ceil(killTime * 0.8f);
 
       
         if( levelTime <= goldTime)      return Constants.Medals.GOLD;
@@ -335,10 +335,10 @@ public class LevelCompleteFailScript : MonoBehaviour
 
 	void stopAllEnemySounds()
 	{
-		GameObject[] enemiestoDestroy = GameObject.FindGameObjectsWithTag("enemy");
-		for(int i=0;i<enemiestoDestroy.Length;i++)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+		for(int i=0;i<enemies.Length;i++)
 		{
-			AudioSource[] sounds = enemiestoDestroy[i].GetComponents<AudioSource>();
+			AudioSource[] sounds = enemies[i].GetComponents<AudioSource>();
 			
 			for(int j=0;j<sounds.Length;j++)
 			{

@@ -344,11 +344,11 @@ public class MouseLook : MonoBehaviour
 	private bool SwitchMuzzle = true;
 
 	/// <summary>
-	/// The b2width/bheight.
+	/// The aimBoxWidth/aimBoxHeight.
 	/// Dimensions of the bounding box
 	/// </summary>
-	float b2width = 80.0f;
-	float b2height = 40.0f;
+	float aimBoxWidth = 80.0f;
+	float aimBoxHeight = 40.0f;
 
 	/// <summary>
 	/// Bounding box position and size
@@ -357,9 +357,9 @@ public class MouseLook : MonoBehaviour
 	Vector2 size = new Vector2(96, 96);
 
 	/// <summary>
-	/// The bullbox.
+	/// The aiming box.
 	/// </summary>
-	private Rect box2;
+	private Rect aimBox;
 
 	/// <summary>
 	/// The found.
@@ -373,7 +373,7 @@ public class MouseLook : MonoBehaviour
 		// The aiming box is centred on the screen and measured once in Start, so a later change in
 		// resolution or orientation leaves it in the old place. At 800x480 it spans x 360 to 440
 		// and y 220 to 260.
-		box2 = new Rect(Screen.width / 2 - b2width / 2f, Screen.height / 2 - b2height / 2f, b2width, b2height);
+		aimBox = new Rect(Screen.width / 2 - aimBoxWidth / 2f, Screen.height / 2 - aimBoxHeight / 2f, aimBoxWidth, aimBoxHeight);
 
 		Debug.Log("Gun Selected : " + PreferenceManager.getSelectedGun());
 		LevelSwitcher.startMovement();
@@ -599,7 +599,7 @@ public class MouseLook : MonoBehaviour
 				// WorldToScreenPoint measures y from the bottom, but the Rect is built from the
 				// top, so y is flipped before the containment test.
 				screenPosition.y = Screen.height - screenPosition.y;
-				found = box2.Contains(screenPosition);
+				found = aimBox.Contains(screenPosition);
 
 				if (found)
 				{
